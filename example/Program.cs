@@ -151,7 +151,7 @@ public static class Program
 
     static void BuildGuide()
     {
-        GameObject camera = new GameObject("ARCamera") { tag = "MainCamera" };
+        GameObject camera = new GameObject("ARCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraPoint>();
         camera.AddComponent<EnableDepthBuffer>();

@@ -49,7 +49,6 @@ public class audio : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0))
         {
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // The seek bar is recognised only by the object name "Slider (2)". Renaming it in the
             // scene stops both the pause and the seek.
             if (EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.name == "Slider (2)")
@@ -61,8 +60,6 @@ public class audio : MonoBehaviour
         }
         if (Input.GetMouseButtonUp(0))
         {
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit hit;
             if (EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.name == "Slider (2)")
             {
                 audiofile.Play();

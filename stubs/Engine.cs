@@ -171,7 +171,6 @@ namespace UnityEngine
         public static Touch[] touches = new Touch[0];
         public static bool mouseButtonDown;
         public static bool mouseButtonUp;
-        public static Vector3 mousePosition;
 
         public static int touchCount { get { return touches.Length; } }
 

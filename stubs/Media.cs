@@ -102,23 +102,6 @@ namespace UnityEngine
     public class Camera : Component
     {
         public DepthTextureMode depthTextureMode { get; set; }
-
-        public static Camera main
-        {
-            get
-            {
-                GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
-                return camera == null ? null : camera.GetComponent<Camera>();
-            }
-        }
-
-        /// <summary>
-        /// Nothing is drawn, so there is no projection: the ray runs straight into the screen.
-        /// </summary>
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            return new Ray(position, new Vector3(0f, 0f, 1f));
-        }
     }
 
     public class Texture2D : Object
@@ -175,18 +158,6 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector3
-    {
-        public float x, y, z;
-
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-    }
-
     public struct Rect
     {
         public float x, y, width, height;
@@ -198,20 +169,5 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
-    }
-
-    public struct RaycastHit
-    {
     }
 }

@@ -185,10 +185,10 @@ public class JobTests
     public void DepthBufferAddsTheDepthFlagWhenEnabled(bool enable, DepthTextureMode expected)
     {
         Run("click Button");
-        Camera.main.depthTextureMode = DepthTextureMode.DepthNormals;
-        Camera.main.GetComponent<EnableDepthBuffer>().enable = enable;
+        Find<Camera>("ARCamera").depthTextureMode = DepthTextureMode.DepthNormals;
+        Find<Camera>("ARCamera").GetComponent<EnableDepthBuffer>().enable = enable;
         Run("frame");
-        Assert.Equal(expected, Camera.main.depthTextureMode);
+        Assert.Equal(expected, Find<Camera>("ARCamera").depthTextureMode);
     }
 
     [Theory]
