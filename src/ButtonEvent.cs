@@ -29,7 +29,7 @@ public class ButtonEvent : MonoBehaviour
         DefaultTrackableEventHandler.Instance.num = 0;
         // GameObject.Find only returns active objects, so backButton must be visible when this
         // runs.
-        GameObject.Find("backButton").gameObject.SetActive(false);
+        GameObject.Find("backButton").SetActive(false);
         GameObject.FindGameObjectWithTag("GameObject").GetComponent<AudioSource>().Stop();
         GameObject.FindGameObjectWithTag("GameObject").transform.Find("xianlu").gameObject.SetActive(false);
         GameObject.FindGameObjectWithTag("GameObject").transform.Find("gaikuang").gameObject.SetActive(false);
@@ -87,7 +87,7 @@ public class ButtonEvent : MonoBehaviour
 
         Texture2D texture = Resources.Load("pic/" + name) as Texture2D;
         // The sprite covers the whole texture with its pivot at the centre.
-        Sprite sprite = Sprite.Create(texture, new UnityEngine.Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
         GameObject.FindGameObjectWithTag("audioImage").GetComponent<Image>().sprite = sprite;
         // A name without a case here keeps the previous description text.
