@@ -72,7 +72,7 @@ public class ButtonEvent : MonoBehaviour
 
         Debug.Log("点击");
     }
-    IEnumerator sasa()
+    IEnumerator waitOneSecond()
     {
         yield return new WaitForSeconds(1f);
     }
